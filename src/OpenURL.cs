@@ -6,7 +6,7 @@ public class OpenURL : MonoBehaviour {
     //Open URL
     public void OpenWebsite(string URL) {
         // Process.Start hands the string to the operating system to open.
-        Process.Start(URL);
+        Process.Start(new ProcessStartInfo(URL) { UseShellExecute = true });
     }
    
 }
