@@ -16,7 +16,7 @@ public class FinishingScene : MonoBehaviour {
         if (Input.GetKey(KeyCode.Space)) {
             // Resets tagging and clears the winner before going back to scene 1.
             settings.canTag = true;
-            settings.WinnerString = null;
+            settings.WinnerString = string.Empty;
 
             SceneManager.LoadScene(1);
         }
