@@ -79,7 +79,7 @@ public static class Program {
         return float.Parse(word, CultureInfo.InvariantCulture);
     }
 
-    public static string Texts() {
+    static string Texts() {
         string texts = "";
         foreach (GameObject gameObject in Engine.All()) {
             if (gameObject.activeInHierarchy && gameObject.GetComponent<Text>() != null) {
@@ -90,7 +90,7 @@ public static class Program {
     }
 
     // Position, z angle, active flag, velocity if any, and the children with their active flags.
-    public static string Show(string name) {
+    static string Show(string name) {
         GameObject shown = GameObject.Find(name) ?? Engine.All().Find(g => g.name == name);
         Transform t = shown.transform;
         string text = shown.name + " at " + t.position + " angle " + t.localEulerAngles.z + " active " + shown.activeInHierarchy;

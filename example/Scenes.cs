@@ -272,14 +272,13 @@ public static class Scenes {
         Lift(null);
     }
 
-    static GameObject Lift(GameObject parent) {
+    static void Lift(GameObject parent) {
         GameObject lift = Make("Lift", parent);
         Lift_0 moving = lift.AddComponent<Lift_0>();
         moving.lift = At(Make("LiftPlatform", lift, "platform_Normal"), 8, 0).transform;
         Box(moving.lift.gameObject, 2, 0.5f);
         moving.liftBottom = At(Make("LiftBottom", lift), 8, -3).transform;
         moving.liftTop = At(Make("LiftTop", lift), 8, 3).transform;
-        return lift;
     }
 
     static GameObject Player() {

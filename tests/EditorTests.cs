@@ -10,10 +10,6 @@ public class EditorTests {
         Play.Do("click Play", "click MapEditor", "click New");
     }
 
-    static Vector3 Position(string name) {
-        return GameObject.Find(name).transform.position;
-    }
-
     static float Angle(string name) {
         return GameObject.Find(name).transform.localEulerAngles.z;
     }
@@ -37,11 +33,11 @@ public class EditorTests {
     public void ClicksPlaceTurnAndDeleteBlocksInsideTheMapOnly() {
         OpenEditor();
         Play.Do("mouse 2 1 0");
-        Assert.Equal(new Vector3(2, 1, 0), Position("platform_Normal"));
+        Assert.Equal(new Vector3(2, 1, 0), Play.Position("platform_Normal"));
         Assert.Equal(0, Angle("platform_Normal"));
-        Assert.Equal(new Vector3(2, 1, 0), Position("MouseFollower"));
+        Assert.Equal(new Vector3(2, 1, 0), Play.Position("MouseFollower"));
         Play.Do("press R", "release R", "click Bounce", "mouse -3 2 0");
-        Assert.Equal(new Vector3(-3, 2, 0), Position("platform_Bounce"));
+        Assert.Equal(new Vector3(-3, 2, 0), Play.Position("platform_Bounce"));
         Assert.Equal(90, Angle("platform_Bounce"));
         Assert.Equal(90, Angle("RotationImage"));
         Play.Do("mouse -3 2 1");
@@ -55,7 +51,7 @@ public class EditorTests {
         OpenEditor();
         Play.Do("slide SpawnSlider 3", "mouse 4 -2 0");
         Assert.Equal("Spawn 3", Play.Text("SpawnTitle"));
-        Assert.Equal(new Vector3(4, -2, 0), Position("Spawn3"));
+        Assert.Equal(new Vector3(4, -2, 0), Play.Position("Spawn3"));
         Assert.Null(GameObject.Find("platform_Normal"));
 
         Play.Do("click Speed");
@@ -73,7 +69,7 @@ public class EditorTests {
         OpenEditor();
         Play.Do("click Test", "press D");
         Assert.Equal("Stop", Play.Text("TestText"));
-        Assert.Equal(Position("Spawn1"), Position("TESTPLAYER"));
+        Assert.Equal(Play.Position("Spawn1"), Play.Position("TESTPLAYER"));
         Assert.Equal(5, Play.Get<Rigidbody2D>("TESTPLAYER").velocity.x);
         Play.Do("click Test");
         Assert.Equal("Test", Play.Text("TestText"));
@@ -95,12 +91,12 @@ public class EditorTests {
         Play.Do("click Back", "click MapEditor", "type Path " + file, "type LoadPassword pw", "click Load");
         Assert.Null(GameObject.Find("Starting"));
         Assert.NotNull(GameObject.Find("Editor"));
-        Assert.Equal(new Vector3(-7, -3, 0), Position("Spawn1"));
-        Assert.Equal(new Vector3(2, 1, 0), Position("platform_Normal"));
+        Assert.Equal(new Vector3(-7, -3, 0), Play.Position("Spawn1"));
+        Assert.Equal(new Vector3(2, 1, 0), Play.Position("platform_Normal"));
         Assert.Equal(90, Angle("platform_Bounce"));
 
         Play.Do("click Back", "click Offline", "type Time 5", "choose Map 3", "wait 0.1", "type MapPath " + file, "click Play");
-        Assert.Equal(new Vector3(-7, -3, 0), Position("Player0"));
+        Assert.Equal(new Vector3(-7, -3, 0), Play.Position("Player0"));
         Assert.Equal(90, Angle("platform_Bounce"));
     }
 

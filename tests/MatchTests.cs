@@ -22,10 +22,6 @@ public class MatchTests {
         return Enumerable.Range(0, 6).Single(k => GameObject.Find("Player" + k) != null && Play.Get<Tagging>("Player" + k).isTagged);
     }
 
-    static Vector3 Position(string name) {
-        return GameObject.Find(name).transform.position;
-    }
-
     static string HandMap() {
         string path = Path.GetTempFileName();
         File.WriteAllLines(path, new[] { "Hand Map", "Sam", "secret", "-5", "-2", "-3", "-2", "-1", "-2", "1", "-2", "3", "-2", "5", "-2",
@@ -64,7 +60,7 @@ public class MatchTests {
         StartMatch(players, map);
         Assert.NotNull(GameObject.Find("/" + map));
         for (int k = 0; k < players; k++) {
-            Assert.Equal(Position(map + "/spawn" + k), Position("Player" + k));
+            Assert.Equal(Play.Position(map + "/spawn" + k), Play.Position("Player" + k));
         }
         Assert.Null(GameObject.Find("Player" + players));
         Assert.Equal("", Play.Text("MapInfo"));
@@ -73,12 +69,12 @@ public class MatchTests {
     [Fact]
     public void CustomMapFilePlacesSpawnsBlocksAndFloor() {
         StartMatch(2, 3, path: HandMap());
-        Assert.Equal(new Vector3(-5, -2, 0), Position("Player0"));
-        Assert.Equal(new Vector3(-3, -2, 0), Position("Player1"));
-        Assert.Equal(new Vector3(4, 1, 0), Position("platform_Bounce"));
+        Assert.Equal(new Vector3(-5, -2, 0), Play.Position("Player0"));
+        Assert.Equal(new Vector3(-3, -2, 0), Play.Position("Player1"));
+        Assert.Equal(new Vector3(4, 1, 0), Play.Position("platform_Bounce"));
         Assert.Equal(90, GameObject.Find("platform_Bounce").transform.localEulerAngles.z);
         Assert.Equal(0, GameObject.Find("platform_Normal").transform.localEulerAngles.z);
-        Assert.Equal(new Vector3(0, -4.9f, 0), Position("Floor(Clone)"));
+        Assert.Equal(new Vector3(0, -4.9f, 0), Play.Position("Floor(Clone)"));
         Assert.Equal("Custom Map\nName: Hand Map\nAuthor: Sam", Play.Text("MapInfo"));
     }
 
@@ -189,6 +185,6 @@ public class MatchTests {
         string map = HandMap();
         StartMatch(2, 3, "1", map);
         Play.Do("wait 11.2", "press Space", "release Space", "click Offline", "type Time 1", "choose Map 3", "wait 0.1", "type MapPath " + map, "click Play");
-        Assert.Equal(new Vector3(-3, -2, 0), Position("Player1"));
+        Assert.Equal(new Vector3(-3, -2, 0), Play.Position("Player1"));
     }
 }

@@ -29,6 +29,10 @@ static class Play {
         return GameObject.Find(name).GetComponent<T>();
     }
 
+    public static Vector3 Position(string name) {
+        return GameObject.Find(name).transform.position;
+    }
+
     public static string Text(string name) {
         return Get<Text>(name).text;
     }

@@ -106,7 +106,7 @@ namespace UnityEngine {
         }
     }
 
-    public enum KeyCode { A, D, R, W, Space, UpArrow, DownArrow, LeftArrow, RightArrow }
+    public enum KeyCode { A, D, R, W, Space, UpArrow, LeftArrow, RightArrow }
 
     // Keys, axes and the pointer are set by the example; Down and Up hold for the one frame after a change.
     public static class Input {

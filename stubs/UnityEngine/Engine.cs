@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine {
     public static class Engine {
-        public static List<GameObject> roots = new List<GameObject>();
+        internal static List<GameObject> roots = new List<GameObject>();
         // Builds each scene by build index, and each prefab by its Resources path.
         public static Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         public static Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
