@@ -45,9 +45,8 @@ public class PlayerMovement_Offline : MonoBehaviour {
     }
 
     void OnCollisionExit2D (Collision2D collision) {
-        // At least one of these inequalities is always true, so leaving any collider clears
-        // grounded.
-        if ( collision.gameObject.tag != "platform_Speed" || collision.gameObject.tag != "platform_Bounce" || collision.gameObject.tag != "platform_Normal") {
+        // Only leaving one of the three platform tags clears grounded.
+        if ( collision.gameObject.tag == "platform_Speed" || collision.gameObject.tag == "platform_Bounce" || collision.gameObject.tag == "platform_Normal") {
             isGrounded = false;
         }
     }

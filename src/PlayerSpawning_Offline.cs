@@ -171,7 +171,7 @@ public class PlayerSpawning_Offline : MonoBehaviour {
         }
 
         FileInfo file = new FileInfo(settings.mapPath);
-        StreamReader FileRead = file.OpenText();
+        using StreamReader FileRead = file.OpenText();
 
         //Name of map
         mapName = FileRead.ReadLine(); 
@@ -239,10 +239,9 @@ public class PlayerSpawning_Offline : MonoBehaviour {
             Instantiate(Resources.Load("Prefabs/Blocks/" + tempName));
             tempGam = GameObject.Find(tempName + "(Clone)");
             tempGam.transform.position = new Vector2(tempx, tempy);
-            // Any nonzero rotation value gives a 90 degree turn. For example, 45 and 180 both
-            // become 90, and only 0 leaves the block unrotated.
+            // The rotation value is the block's z angle in degrees, as the map editor saves it.
             if(tempRotation != 0) {
-                tempGam.transform.localEulerAngles = new Vector3(0,0,90); //Rotates The object 90
+                tempGam.transform.localEulerAngles = new Vector3(0,0,tempRotation); //Rotates The object
             }
             else {
                 tempGam.transform.localEulerAngles = new Vector3(0, 0, 0); //Reset Rotation

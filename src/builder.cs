@@ -15,9 +15,9 @@ public class builder : MonoBehaviour {
     public GameObject rotationImage;
     private GameObject tempGam, tempGam1;
 
-    void FixedUpdate () {
-        // Reads the cursor every physics step, but GetMouseButtonDown only counts for the frame it
-        // happened in, so a click can be missed or seen twice.
+    void Update () {
+        // Runs once a frame, as GetMouseButtonDown and GetKeyDown only count for the frame they
+        // happened in.
         Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         if (mouseInMap == true) {
@@ -56,24 +56,26 @@ public class builder : MonoBehaviour {
 
             else if (Input.GetMouseButtonDown(1)) {
                 // A zero-direction ray hits only the collider under the cursor; if there is none,
-                // hit.collider is null.
+                // hit.collider is null and there is nothing to delete.
                 RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
-                if (hit.collider.gameObject.name == "platform_Normal" ||
-                    hit.collider.gameObject.name == "platform_Speed"  ||
-                    hit.collider.gameObject.name == "platform_Bounce") {
+                if (hit.collider != null) {
+                    if (hit.collider.gameObject.name == "platform_Normal" ||
+                        hit.collider.gameObject.name == "platform_Speed"  ||
+                        hit.collider.gameObject.name == "platform_Bounce") {
 
-                    Debug.Log(hit.transform.name);
-                    Destroy(hit.collider.gameObject);
-                }
+                        Debug.Log(hit.transform.name);
+                        Destroy(hit.collider.gameObject);
+                    }
 
-                if (hit.collider.gameObject.name == "Ground") {
-                    Debug.Log(hit.transform.name);
-                    // A hit on a child named "Ground" removes its whole parent object.
-                    Destroy(hit.collider.gameObject.transform.parent.gameObject);
-                }
-                else {
-                    Debug.Log(hit.transform.name);
+                    if (hit.collider.gameObject.name == "Ground") {
+                        Debug.Log(hit.transform.name);
+                        // A hit on a child named "Ground" removes its whole parent object.
+                        Destroy(hit.collider.gameObject.transform.parent.gameObject);
+                    }
+                    else {
+                        Debug.Log(hit.transform.name);
+                    }
                 }
             }
 

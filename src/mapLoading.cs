@@ -27,7 +27,7 @@ public class mapLoading : MonoBehaviour {
     /// </summary>
     public void LoadMap () {
         FileInfo theSourceFile = new FileInfo(filepath.text);
-        StreamReader reader = theSourceFile.OpenText();
+        using StreamReader reader = theSourceFile.OpenText();
 
         mapName = reader.ReadLine();
         mapAuthor = reader.ReadLine();
@@ -66,7 +66,7 @@ public class mapLoading : MonoBehaviour {
         spawns.Spawns[4].transform.position = new Vector2(spawn4x, spawn4y);
         spawns.Spawns[5].transform.position = new Vector2(spawn5x, spawn5y);
 
-        // keepReading is never reset, so a second LoadMap on this component places no platforms.
+        keepReading = true;
         while (keepReading == true) {
             tempName = reader.ReadLine();
             
@@ -83,10 +83,9 @@ public class mapLoading : MonoBehaviour {
             tempGam = GameObject.Find(tempName + "(Clone)");
             tempGam.transform.position = new Vector2(tempx, tempy);
 
-            // Any nonzero stored value loads as 90 degrees, so only two orientations survive a
-            // save and load.
+            // The stored value is the block's z angle in degrees.
             if (tempRotation != 0) {
-                tempGam.transform.localEulerAngles = new Vector3(0, 0, 90);
+                tempGam.transform.localEulerAngles = new Vector3(0, 0, tempRotation);
             }
 
             else {

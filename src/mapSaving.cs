@@ -16,6 +16,9 @@ public class mapSaving : MonoBehaviour {
     public void SaveMap () {
         platforms = GameObject.FindGameObjectsWithTag("platform");
         spawns = GameObject.FindGameObjectsWithTag("SpawnPoint");
+        // FindGameObjectsWithTag gives no set order, so the spawns are sorted by name to match
+        // the Spawns[0..5] order the loader expects.
+        Array.Sort(spawns, (a, b) => string.CompareOrdinal(a.name, b.name));
 
         // The file goes to the working directory, named after the map with the
         // .Infected2DCustomMap extension.
@@ -24,8 +27,7 @@ public class mapSaving : MonoBehaviour {
         writer.WriteLine(authorName.text);
         writer.WriteLine(passsword.text);
 
-        // The loader expects exactly six spawns in Spawns[0..5] order, but FindGameObjectsWithTag
-        // gives no set order.
+        // The loader expects exactly six spawns in Spawns[0..5] order.
         foreach (GameObject spawn in spawns) {
             writer.WriteLine(spawn.transform.position.x);
             writer.WriteLine(spawn.transform.position.y);
@@ -36,9 +38,8 @@ public class mapSaving : MonoBehaviour {
 
             writer.WriteLine(platform.transform.position.x);
             writer.WriteLine(platform.transform.position.y);
-            // This is the quaternion's z component, not an angle; the loader only checks whether
-            // it is zero.
-            writer.WriteLine(platform.transform.rotation.z);
+            // The z angle in degrees, which the loaders turn the block back to.
+            writer.WriteLine(platform.transform.localEulerAngles.z);
         }
 
         writer.Close();

@@ -7,7 +7,7 @@ public class spawnMover : MonoBehaviour {
     public builder builderScript;
     public Text title;
 
-    void FixedUpdate () {
+    void Update () {
         // The slider picks which spawn a click moves: 1 to 6 map to Spawns[0..5], and 0 leaves
         // them all alone.
         if (Input.GetMouseButtonDown(0) && builderScript.mouseInMap == true) {

@@ -14,13 +14,14 @@ public class EditorTests {
         return GameObject.Find(name).transform.localEulerAngles.z;
     }
 
-    // Builds a map with two blocks and a moved spawn, saves it in a new folder and returns the file.
+    // Builds a map with two blocks (the second turned 180 degrees) and a moved spawn, saves it in a new
+    // folder and returns the file.
     static string SaveMap() {
         string folder = Directory.CreateTempSubdirectory().FullName, working = Directory.GetCurrentDirectory();
         OpenEditor();
         Directory.SetCurrentDirectory(folder);
         try {
-            Play.Do("mouse 2 1 0", "press R", "release R", "click Bounce", "mouse -3 2 0", "slide SpawnSlider 1", "mouse -7 -3 0",
+            Play.Do("mouse 2 1 0", "press R", "release R", "press R", "release R", "click Bounce", "mouse -3 2 0", "slide SpawnSlider 1", "mouse -7 -3 0",
                 "type MapName Hills", "type Author Ann", "type Password pw", "click Save");
         }
         finally {
@@ -44,6 +45,22 @@ public class EditorTests {
         Assert.Null(GameObject.Find("platform_Bounce"));
         Play.Do("mouse 15 0 0");
         Assert.Null(GameObject.Find("platform_Bounce"));
+        // Right-clicking where no collider is, straight from the map, deletes nothing and throws nothing.
+        Play.Do("mouse 0 0", "mouse 25 0 1");
+        Assert.NotNull(GameObject.Find("platform_Normal"));
+        Assert.DoesNotContain(Play.log, line => line.StartsWith("NullReferenceException"));
+    }
+
+    [Fact]
+    public void EachClickCountsOnceWhenTheFixedStepIsLongerThanAFrame() {
+        OpenEditor();
+        Time.fixedDeltaTime = 0.04f;
+        Play.Do("mouse 2 1 0", "mouse 4 1 0");
+        Assert.Equal(2, GameObject.FindGameObjectsWithTag("platform").Length);
+        Play.Do("slide SpawnSlider 2", "mouse -4 -3 0");
+        Assert.Equal(new Vector3(-4, -3, 0), Play.Position("Spawn2"));
+        Play.Do("mouse -5 -3 0");
+        Assert.Equal(new Vector3(-5, -3, 0), Play.Position("Spawn2"));
     }
 
     [Fact]
@@ -81,7 +98,7 @@ public class EditorTests {
         string[] lines = File.ReadAllLines(SaveMap());
         Assert.Equal(new[] { "Hills", "Ann", "pw", "-7", "-3", "-2", "-3" }, lines.Take(7));
         Assert.Equal(new[] { "platform_Normal", "2", "1", "0", "platform_Bounce", "-3", "2" }, lines.Skip(15).Take(7));
-        Assert.Equal(0.7071f, float.Parse(lines[22]), 0.001f);
+        Assert.Equal("180", lines[22]);
         Assert.Equal(23, lines.Length);
     }
 
@@ -93,11 +110,11 @@ public class EditorTests {
         Assert.NotNull(GameObject.Find("Editor"));
         Assert.Equal(new Vector3(-7, -3, 0), Play.Position("Spawn1"));
         Assert.Equal(new Vector3(2, 1, 0), Play.Position("platform_Normal"));
-        Assert.Equal(90, Angle("platform_Bounce"));
+        Assert.Equal(180, Angle("platform_Bounce"));
 
         Play.Do("click Back", "click Offline", "type Time 5", "choose Map 3", "wait 0.1", "type MapPath " + file, "click Play");
         Assert.Equal(new Vector3(-7, -3, 0), Play.Position("Player0"));
-        Assert.Equal(90, Angle("platform_Bounce"));
+        Assert.Equal(180, Angle("platform_Bounce"));
     }
 
     [Fact]

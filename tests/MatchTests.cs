@@ -25,7 +25,7 @@ public class MatchTests {
     static string HandMap() {
         string path = Path.GetTempFileName();
         File.WriteAllLines(path, new[] { "Hand Map", "Sam", "secret", "-5", "-2", "-3", "-2", "-1", "-2", "1", "-2", "3", "-2", "5", "-2",
-            "platform_Normal", "0", "-3", "0", "platform_Bounce", "4", "1", "0.7071" });
+            "platform_Normal", "0", "-3", "0", "platform_Bounce", "4", "1", "90" });
         return path;
     }
 

@@ -33,17 +33,6 @@ namespace UnityEngine {
         public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
     }
 
-    public struct Quaternion {
-        public float x, y, z, w;
-
-        public Quaternion(float x, float y, float z, float w) {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-    }
-
     public struct Color {
         public float r, g, b, a;
 
@@ -56,7 +45,6 @@ namespace UnityEngine {
     }
 
     public static class Mathf {
-        public const float Deg2Rad = (float)Math.PI / 180;
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
     }
 
@@ -66,9 +54,10 @@ namespace UnityEngine {
         public static int Range(int min, int max) { return generator.Next(min, max); }
     }
 
-    // A fixed step of 0.02 s, in FixedUpdate and Update alike.
+    // Frames of 0.02 s; FixedUpdate runs once per fixedDeltaTime of game time, which is its deltaTime.
     public static class Time {
-        public static float deltaTime { get { return 0.02f; } }
+        public static float fixedDeltaTime = 0.02f;
+        public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : 0.02f; } }
         public static float time { get; internal set; }
     }
 

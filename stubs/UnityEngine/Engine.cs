@@ -1,5 +1,6 @@
-// Stand-in for the Unity engine: the host's part, which the example drives. One frame is FixedUpdate, the
-// contacts' collision messages, Update, then the waiting coroutines; a scene load takes effect at its end.
+// Stand-in for the Unity engine: the host's part, which the example drives. One frame is FixedUpdate (as
+// many times as fixed steps are due), the contacts' collision messages, Update, then the waiting
+// coroutines; a scene load takes effect at its end.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +32,8 @@ namespace UnityEngine {
         static List<Contact> contacts = new List<Contact>();
         static Collider2D underPointer;
         internal static int sceneToLoad = -1;
+        internal static bool inFixedStep;
+        static float fixedDue;
 
         public static void Reset() {
             roots.Clear();
@@ -40,6 +43,8 @@ namespace UnityEngine {
             sceneToLoad = -1;
             quit = false;
             Time.time = 0;
+            Time.fixedDeltaTime = 0.02f;
+            fixedDue = 0;
             Input.Reset();
         }
 
@@ -65,7 +70,11 @@ namespace UnityEngine {
                 Send(hit.gameObject, "OnMouseEnter", null);
             }
             underPointer = hit;
-            Broadcast("FixedUpdate");
+            for (fixedDue += Time.deltaTime; fixedDue >= Time.fixedDeltaTime - 0.0001f; fixedDue -= Time.fixedDeltaTime) {
+                inFixedStep = true;
+                Broadcast("FixedUpdate");
+                inFixedStep = false;
+            }
             foreach (Contact contact in contacts.ToArray()) {
                 if (contact.a.destroyed || contact.b.destroyed) {
                     contacts.Remove(contact);

@@ -148,13 +148,6 @@ namespace UnityEngine {
             set { angle = value.z; }
         }
 
-        public Quaternion rotation {
-            get {
-                float half = angle * Mathf.Deg2Rad / 2;
-                return new Quaternion(0, 0, (float)Math.Sin(half), (float)Math.Cos(half));
-            }
-        }
-
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
 
