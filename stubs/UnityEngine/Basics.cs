@@ -54,10 +54,10 @@ namespace UnityEngine {
         public static int Range(int min, int max) { return generator.Next(min, max); }
     }
 
-    // Frames of 0.02 s; FixedUpdate runs once per fixedDeltaTime of game time, which is its deltaTime.
+    // Frames of 0.02 s; FixedUpdate runs once per fixedDeltaTime of game time.
     public static class Time {
         public static float fixedDeltaTime = 0.02f;
-        public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : 0.02f; } }
+        public static float deltaTime { get { return 0.02f; } }
         public static float time { get; internal set; }
     }
 

@@ -32,7 +32,6 @@ namespace UnityEngine {
         static List<Contact> contacts = new List<Contact>();
         static Collider2D underPointer;
         internal static int sceneToLoad = -1;
-        internal static bool inFixedStep;
         static float fixedDue;
 
         public static void Reset() {
@@ -70,10 +69,8 @@ namespace UnityEngine {
                 Send(hit.gameObject, "OnMouseEnter", null);
             }
             underPointer = hit;
-            for (fixedDue += Time.deltaTime; fixedDue >= Time.fixedDeltaTime - 0.0001f; fixedDue -= Time.fixedDeltaTime) {
-                inFixedStep = true;
+            for (fixedDue += Time.deltaTime; fixedDue >= Time.fixedDeltaTime; fixedDue -= Time.fixedDeltaTime) {
                 Broadcast("FixedUpdate");
-                inFixedStep = false;
             }
             foreach (Contact contact in contacts.ToArray()) {
                 if (contact.a.destroyed || contact.b.destroyed) {

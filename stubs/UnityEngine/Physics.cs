@@ -11,7 +11,6 @@ namespace UnityEngine {
     }
 
     public class BoxCollider2D : Collider2D {
-        public Vector2 offset;
         public Vector2 size = new Vector2(1, 1);
     }
 
@@ -31,7 +30,7 @@ namespace UnityEngine {
             foreach (GameObject gameObject in Engine.All()) {
                 BoxCollider2D box = gameObject.GetComponent<BoxCollider2D>();
                 if (box != null && gameObject.activeInHierarchy) {
-                    Vector3 centre = box.transform.position + (Vector3)box.offset;
+                    Vector3 centre = box.transform.position;
                     if (System.Math.Abs(origin.x - centre.x) <= box.size.x / 2 && System.Math.Abs(origin.y - centre.y) <= box.size.y / 2) {
                         hit.collider = box;
                     }
