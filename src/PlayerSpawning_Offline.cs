@@ -252,8 +252,8 @@ public class PlayerSpawning_Offline : MonoBehaviour {
 
         // The floor is always placed at (0, -4.9), whatever the file contains.
         Instantiate(Resources.Load("Prefabs/Floor")); //Floor that never changes
-        GameObject FloorPosition = GameObject.Find("Floor(Clone)");
-        FloorPosition.transform.position = new Vector2(0, -4.9f);
+        GameObject floor = GameObject.Find("Floor(Clone)");
+        floor.transform.position = new Vector2(0, -4.9f);
         //Sets the old spawns to the custom map spawns
         SetSpawns();
     }

@@ -14,7 +14,7 @@ public class ShowSong : MonoBehaviour {
 	void Start () {
         manager = GameObject.Find("Music").GetComponent<SoundManager>();
 
-        voloumeSlider.value = (float)manager.voloume;
+        voloumeSlider.value = manager.voloume;
 	}
 
 	void FixedUpdate () {

@@ -13,7 +13,7 @@ public class builder : MonoBehaviour {
     public BoxCollider2D mapCol;
 
     public GameObject rotationImage;
-    private GameObject tempGam, tempGam1;
+    private GameObject tempGam;
 
     void Update () {
         // Runs once a frame, as GetMouseButtonDown and GetKeyDown only count for the frame they
