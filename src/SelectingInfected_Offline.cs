@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 //This script selects the infected for the round and destroys the infected
+/// <summary>
+/// Tracks infection and removal for exactly six players, held in fixed fields Player0 to
+/// Player5.
+/// </summary>
 public class SelectingInfected_Offline : MonoBehaviour {
-    /// <summary>
-    /// Tracks infection and removal for exactly six players, held in fixed fields Player0 to
-    /// Player5.
-    /// </summary>
     public int infectedNumber; //Number For who shoould be infected
 
     public int amountAlive;//Amount of players left in game
